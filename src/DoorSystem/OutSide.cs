@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.AI;
+using DoorSystem;
+namespace DoorSystem
+{
+public class OutSide : MonoBehaviour {
+	//Paramater President of Trigger Events of this Door.
+	private DoorManager doorManager;
+	// Use this for initialization
+	void Start () {
+		if(GetComponentInParent<DoorManager>()!=null)
+		{
+		  doorManager=GetComponentInParent<DoorManager>();
+		}else
+		{
+			Debug.LogError("Door's parent does not contains DoorManager.");
+		}
+	}
+	private void OnTriggerEnter(Collider other)
+	{
+		// Every matching entry in Tags fires, so a duplicated tag starts the transition more than
+		// once.
+		for(int i=0;i<doorManager.Tags.Count;i++)
+		{
+			if(other.gameObject.CompareTag(doorManager.Tags[i].Tag)&&doorManager.Tags[i].hasState==true)
+			{
+				doorManager.PullOutSideTriggerEnter(other.gameObject);
+			}
+			else if(other.gameObject.CompareTag(doorManager.Tags[i].Tag)&&doorManager.Tags[i].hasState==false)
+			{
+				doorManager.PullOutSideTriggerNonStateEnter(other.gameObject);
+			}
+		}
+	}
+}
+}
