@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine: colliders, the Animator and the AudioSource. There is no physics:
-// Host delivers trigger entries. The Animator keeps its parameters and current state, and each
-// state is as long as the host says its clip is.
+// Stand-in for the Unity engine: colliders, the Animator and audio. There is no physics: Host
+// delivers trigger entries. The Animator keeps its parameters, current state and IK goals, and each
+// state is as long as the host says its clip is. No sound is played.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -27,6 +27,8 @@ namespace UnityEngine
 	{
 		internal readonly Dictionary<string,float> lengths=new Dictionary<string,float>();
 		private readonly Dictionary<string,bool> bools=new Dictionary<string,bool>();
+		private readonly Dictionary<string,int> integers=new Dictionary<string,int>();
+		private readonly Dictionary<AvatarIKGoal,Vector3> goals=new Dictionary<AvatarIKGoal,Vector3>();
 		private string state="";
 		public bool applyRootMotion;
 
@@ -37,6 +39,24 @@ namespace UnityEngine
 		public bool GetBool(string name)
 		{
 			return bools.TryGetValue(name,out bool value)&&value;
+		}
+		public void SetInteger(string name,int value)
+		{
+			integers[name]=value;
+		}
+		public int GetInteger(string name)
+		{
+			integers.TryGetValue(name,out int value);
+			return value;
+		}
+		public void SetIKPosition(AvatarIKGoal goal,Vector3 goalPosition)
+		{
+			goals[goal]=goalPosition;
+		}
+		public Vector3 GetIKPosition(AvatarIKGoal goal)
+		{
+			goals.TryGetValue(goal,out Vector3 position);
+			return position;
 		}
 		public void Play(string stateName)
 		{
@@ -65,7 +85,30 @@ namespace UnityEngine
 		}
 	}
 
+	public enum AvatarIKGoal
+	{
+		LeftFoot,
+		RightFoot,
+		LeftHand,
+		RightHand
+	}
+
 	public class AudioSource : Behaviour
 	{
+		public AudioClip clip;
+
+		public void Play()
+		{
+		}
+	}
+
+	public class AudioClip : Object
+	{
+		public float length { get; private set; }
+
+		public static AudioClip Create(string name,int lengthSamples,int channels,int frequency,bool stream)
+		{
+			return new AudioClip { name=name,length=(float)lengthSamples/frequency };
+		}
 	}
 }

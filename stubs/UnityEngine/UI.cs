@@ -40,4 +40,9 @@ namespace UnityEngine.UI
 			canvasRenderer.SetAlpha(alpha);
 		}
 	}
+
+	public class Text : MonoBehaviour
+	{
+		public string text;
+	}
 }
