@@ -78,6 +78,33 @@ public class LevelTests : LevelScene
 	}
 
 	[Fact]
+	public void Level4TalkSetInTheSceneClosesWithControlBackAndTheCameraSwitched()
+	{
+		Load(4);
+		Serialized.Dialog.DialogSystem talk=level.dialogs[0];
+		talk.talkPanel=level.m_TalkPanel;
+		talk.talkButton=level.m_TalkButton;
+		talk.first=player.GetComponent<Animator>();
+		talk.second=level.m_Mother.GetComponent<Animator>();
+		playerCamera.cameraSwitchView[0].position=new Vector3(4,2,0);
+		joystick.SetActive(false);
+		level.PlayerTwoTrigger();
+		string errors=Errors(()=>
+		{
+			level.TalkWrapper();
+			Host.Run(2);
+			level.TalkWrapper2();
+			Host.Run(2);
+		});
+		Assert.Equal("",errors);
+		Assert.True(joystick.activeSelf&&level.blackScreen.gameObject.activeSelf);
+		Assert.False(level.m_TalkButton.activeSelf);
+		Host.Run(3.1f);
+		Assert.False(level.blackScreen.gameObject.activeSelf);
+		Assert.Equal(new Vector3(4,2,0),playerCamera.transform.position);
+	}
+
+	[Fact]
 	public void ACutSceneHidesItsInvisiblesAndBringsBackOnlyTheVisibleOnesWhenItEnds()
 	{
 		Load(1);

@@ -8,17 +8,19 @@ namespace Serialized.Dialog
 	/// <summary>
 	/// A conversation shown a line at a time on the talk panel. Lines alternate between the first
 	/// and the second speaker, whose Animator "talk" is on while their line shows. After the last
-	/// line the dialog closes and the level script's DialogClosed runs.
+	/// line the dialog closes and the level script's DialogClosed runs. The talk panel, the talk
+	/// button and the speakers are set in the Inspector, or by InitateDialog when StartDialog opens
+	/// the dialog.
 	/// </summary>
 	[System.Serializable]
 	public class DialogSystem {
 		public string[] lines;
 		//seconds each line shows
 		public float lineTime=2f;
-		private GameObject talkPanel;
-		private GameObject talkButton;
-		private Animator first;
-		private Animator second;
+		public GameObject talkPanel;
+		public GameObject talkButton;
+		public Animator first;
+		public Animator second;
 
 		public void InitateDialog(GameObject talkPanel,GameObject talkButton,Animator first,Animator second)
 		{
