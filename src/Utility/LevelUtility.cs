@@ -43,12 +43,19 @@ namespace Utility
 		{
 			yield return new WaitForSeconds(delay);
 			LevelBehaviours level=LevelManager.instance.levelBehaviours;
-			GameObject line=level.m_TalkPanel.transform.GetChild(0).gameObject;
-			level.m_TalkPanel.SetActive(true);
-			line.SetActive(true);
-			line.GetComponent<Text>().text=text;
+			ShowLine(level.m_TalkPanel,text);
 			yield return new WaitForSeconds(seconds);
 			level.HideTalk();
+		}
+		/// <summary>
+		/// Shows the talk panel with text on its line, its child 0.
+		/// </summary>
+		public static void ShowLine(GameObject talkPanel,string text)
+		{
+			GameObject line=talkPanel.transform.GetChild(0).gameObject;
+			talkPanel.SetActive(true);
+			line.SetActive(true);
+			line.GetComponent<Text>().text=text;
 		}
 		/// <summary>
 		/// Hides the object's minimap icon, its child "MiniMapIcon".

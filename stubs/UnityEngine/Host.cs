@@ -34,7 +34,7 @@ namespace UnityEngine
 			Time.deltaTime=deltaTime;
 			Time.time=(float)time;
 			RunStarts();
-			foreach(Behaviour behaviour in Live())
+			foreach(Behaviour behaviour in Live<Behaviour>())
 			{
 				if(behaviour.enabled)
 				{
@@ -93,7 +93,7 @@ namespace UnityEngine
 		{
 			if(active)
 			{
-				foreach(Component component in objects.Where(o=>o.activeInHierarchy).SelectMany(o=>o.components).ToArray())
+				foreach(Component component in Live<Component>())
 				{
 					Awake(component);
 				}
@@ -126,13 +126,14 @@ namespace UnityEngine
 			}
 		}
 
-		private static Behaviour[] Live()
+		/// <summary>The components of type T on the active objects.</summary>
+		internal static T[] Live<T>()
 		{
-			return objects.Where(o=>o.activeInHierarchy).SelectMany(o=>o.components).OfType<Behaviour>().ToArray();
+			return objects.Where(o=>o.activeInHierarchy).SelectMany(o=>o.components).OfType<T>().ToArray();
 		}
 		private static void RunStarts()
 		{
-			foreach(Behaviour behaviour in Live())
+			foreach(Behaviour behaviour in Live<Behaviour>())
 			{
 				if(behaviour.enabled&&!behaviour.started)
 				{

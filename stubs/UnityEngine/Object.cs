@@ -21,7 +21,7 @@ namespace UnityEngine
 		}
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			return Host.objects.Where(o=>o.activeInHierarchy).SelectMany(o=>o.components).OfType<T>().ToArray();
+			return Host.Live<T>();
 		}
 	}
 

@@ -1,7 +1,7 @@
 using System.Collections;
 using Managers;
 using UnityEngine;
-using UnityEngine.UI;
+using Utility;
 
 namespace Serialized.Dialog
 {
@@ -35,10 +35,7 @@ namespace Serialized.Dialog
 		}
 		IEnumerator PlayLine(int line)
 		{
-			GameObject text=talkPanel.transform.GetChild(0).gameObject;
-			talkPanel.SetActive(true);
-			text.SetActive(true);
-			text.GetComponent<Text>().text=lines[line];
+			LevelUtility.ShowLine(talkPanel,lines[line]);
 			first.SetBool("talk",line%2==0);
 			second.SetBool("talk",line%2==1);
 			yield return new WaitForSeconds(lineTime);
