@@ -34,6 +34,8 @@ public class DoorOpenInside : MonoBehaviour {
 				m_Animator.SetBool("inside",true);
 				outsideObject.gameObject.SetActive(false);
 				doorOpened=true;
+				// A later entry restarts the 5 seconds instead of adding a second close.
+				StopAllCoroutines();
 				StartCoroutine(shutDoor());
 				// A solid (non-trigger) parent collider is disabled so the character can pass
 				// through; shutDoor turns it back on.

@@ -24,6 +24,7 @@ public class DoorOpenInsideSimple : MonoBehaviour {
 		{
 			m_Animator.SetBool("inside",true);
 			outsideObject.gameObject.SetActive(false);
+			StopAllCoroutines();
 			StartCoroutine(shutDoor());
 			if(!boxcollider.isTrigger)
 			{

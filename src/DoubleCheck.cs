@@ -10,6 +10,8 @@ public class DoubleCheck : MonoBehaviour {
 	private bool PlayerEntered;
 	public string[] Tags;
 	public float time=10f;
+	//the time each countdown starts from, taken at the first one
+	private float countFrom=-1;
 	
 	void Start () {
 		
@@ -17,6 +19,12 @@ public class DoubleCheck : MonoBehaviour {
 
 	public void StartCountDown()
 	{
+		if(countFrom<0)
+		{
+			countFrom=time;
+		}
+		time=countFrom;
+		PlayerEntered=false;
 		count=true;
 	}
 	private void Update()

@@ -41,7 +41,8 @@ public class EnterLawn : MonoBehaviour {
 	}
 	/// <summary>
 	/// The screen stays black for 1 s, then fades over 2 s, giving 3 s in total. The true argument
-	/// makes the fade ignore Time.timeScale.
+	/// makes the fade ignore Time.timeScale. Once hidden, the screen is opaque again for its next
+	/// showing.
 	/// </summary>
 	IEnumerator fadeOut()
 	{
@@ -49,5 +50,6 @@ public class EnterLawn : MonoBehaviour {
 		blackScreen.CrossFadeAlpha(0f,2f,true);
 		yield return new WaitForSeconds(2f);
 		blackScreen.gameObject.SetActive(false);
+		blackScreen.canvasRenderer.SetAlpha(1f);
 	}
 }

@@ -99,6 +99,7 @@ public class InnerDoorOpenInside : MonoBehaviour {
 		 outsideObject.gameObject.SetActive(true);
 		}
 		m_Animator.SetBool("inside",false);
+		boxcollider.enabled=true;
        
 	}
 }

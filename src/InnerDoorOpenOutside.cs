@@ -20,7 +20,8 @@ public class InnerDoorOpenOutside : MonoBehaviour {
 	void Start()
 	{
 	  m_Animator=GetComponentInParent<Animator>();
-	  boxcollider=GetComponentInParent<BoxCollider>();
+	  // The search starts at the parent, past this trigger's own BoxCollider.
+	  boxcollider=transform.parent.GetComponentInParent<BoxCollider>();
 	  // The inside trigger must be the parent's first child.
 	  insideObject=transform.parent.GetChild(0).transform;
 	}
@@ -107,6 +108,7 @@ public class InnerDoorOpenOutside : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(5f);
 		m_Animator.SetBool("openDoor",false);
+		boxcollider.enabled=true;
        
 	}
 }

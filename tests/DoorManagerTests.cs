@@ -97,7 +97,7 @@ public class DoorManagerTests : Scene
 		NavMeshAgent agent=npc.AddComponent<NavMeshAgent>();
 		agent.destination=new Vector3(0,0,9);
 		agent.isStopped=true;
-		House(npc,false);
+		DoorManager manager=House(npc,false);
 		Host.Enter(outSide,npc);
 		Assert.False(agent.enabled);
 		Assert.True(door.GetComponent<Animator>().GetBool("inside"));
@@ -111,6 +111,13 @@ public class DoorManagerTests : Scene
 		Host.Run(3.4f);
 		Assert.True(agent.enabled);
 		Assert.Equal(new Vector3(0,0,-2),npc.transform.position);
+
+		manager.playPlayerAnimation=false;
+		npc.transform.position=new Vector3(1,0,-1);
+		Host.Enter(inSide,npc);
+		Host.Run(0.6f);
+		Assert.Equal(new Vector3(1,0,-1),npc.transform.position);
+		Assert.True(inSide.activeSelf&&agent.enabled);
 	}
 
 	[Fact]

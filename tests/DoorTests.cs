@@ -145,6 +145,13 @@ public class DoorTests : Scene
 		Host.Run(1.1f);
 		Assert.False(room.activeSelf);
 		Assert.False(late.enabled);
+		room.SetActive(true);
+		late.enabled=true;
+		late.StartCountDown();
+		Host.Run(0.9f);
+		Assert.True(room.activeSelf);
+		Host.Run(0.2f);
+		Assert.False(room.activeSelf);
 
 		room.SetActive(true);
 		DoubleCheck check=Trigger<DoubleCheck>("InTime",null);
@@ -157,6 +164,10 @@ public class DoorTests : Scene
 		Assert.False(check.enabled);
 		Host.Run(1);
 		Assert.True(room.activeSelf);
+		check.enabled=true;
+		check.StartCountDown();
+		Host.Run(1.1f);
+		Assert.False(room.activeSelf);
 	}
 
 	[Fact]
@@ -217,9 +228,11 @@ public class DoorTests : Scene
 		Host.Enter(inside.gameObject,Actor("NPC"));
 		Assert.True(animator.GetBool("inside"));
 		Assert.False(outside.activeSelf);
+		Assert.False(door.GetComponent<BoxCollider>().enabled);
 		Host.Run(5);
 		Assert.False(animator.GetBool("inside"));
 		Assert.True(outside.activeSelf);
+		Assert.True(door.GetComponent<BoxCollider>().enabled);
 		Assert.True(previous.activeSelf);
 	}
 
@@ -307,6 +320,7 @@ public class DoorTests : Scene
 		Assert.True(kitchen.activeSelf);
 		Assert.False(lawn.activeSelf);
 		Assert.True(screen.gameObject.activeSelf);
+		Assert.Equal(1,screen.canvasRenderer.GetAlpha());
 
 		gate.name="Gate";
 		player.transform.position=Vector3.zero;

@@ -287,8 +287,8 @@ public class LevelTests : LevelScene
 		level.PerformAnimationAction();
 		level.PerformAnimationAction();
 		level.PerformAnimationAction();
-		Assert.True(player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Dial"));
 		Host.Run(8);
+		Assert.True(player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Dial"));
 		Assert.False(player.GetComponent<Animator>().GetBool("phone"));
 		Host.Run(2);
 		Assert.False(manager.m_PlayerCamera.activeSelf||joystick.activeSelf);

@@ -261,8 +261,9 @@ namespace DoorSystem
 			{
 				//when player is atteahing to the object its playing a walk animation and moving towards target position
 			player.GetComponent<Animator>().Play("WalkThroughDoor");
-			// The state length is read in the same frame as Play, so it is whatever the Animator
-			// reports at that moment.
+			// Play takes effect at the Animator's next update, so it is updated now for the length
+			// read to be WalkThroughDoor's.
+			player.GetComponent<Animator>().Update(0f);
 			walkwait=player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
 			// For a 2 s clip, the coroutine waits 1 s, starts the move, then waits 2/1.1 ≈ 1.82 s
 			// before giving control back.
@@ -306,17 +307,18 @@ namespace DoorSystem
 				//when player is atteahing to the object its playing a walk animation and moving towards target position
 			player.GetComponent<Animator>().Play("WalkThroughDoor");
 			
+			player.GetComponent<Animator>().Update(0f);
 			walkwait=player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
 			yield return new WaitForSeconds(walkwait/2);
 			StartCoroutine(MoveTowards());
 			}
 			yield return new WaitForSeconds(walkwait/1.1f);
 			
+			if(playPlayerAnimation)
+			{
 			// On this path the character is snapped exactly onto the target at the end of the
 			// walk.
 			player.transform.position=targetPosition;
-			if(playPlayerAnimation)
-			{
 			playerSwitch.joystick.GetComponent<EasyJoystick>().enable=true;
 			player.GetComponent<Animator>().applyRootMotion=false;
 			}

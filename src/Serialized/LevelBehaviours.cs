@@ -1066,7 +1066,7 @@ namespace Serialized
         }
         /// <summary>
         /// Shows the black screen for 1 s, then fades its alpha to 0 over 2 s, ignoring time scale,
-        /// and hides it. The image keeps zero alpha after this. Nothing here resets it.
+        /// and hides it. Once hidden, the image is opaque again for its next showing.
         /// </summary>
         public IEnumerator fadeOut()
         {
@@ -1075,6 +1075,7 @@ namespace Serialized
             blackScreen.CrossFadeAlpha(0, 2, true);
             yield return new WaitForSeconds(2);
             blackScreen.gameObject.SetActive(false);
+            blackScreen.canvasRenderer.SetAlpha(1);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: colliders, the Animator and audio. There is no physics: Host
 // delivers trigger entries. The Animator keeps its parameters, current state and IK goals, and each
-// state is as long as the host says its clip is. No sound is played.
+// state is as long as the host says its clip is; a played state becomes current at the Animator's
+// next update. No sound is played.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -30,6 +31,7 @@ namespace UnityEngine
 		private readonly Dictionary<string,int> integers=new Dictionary<string,int>();
 		private readonly Dictionary<AvatarIKGoal,Vector3> goals=new Dictionary<AvatarIKGoal,Vector3>();
 		private string state="";
+		private string next;
 		public bool applyRootMotion;
 
 		public void SetBool(string name,bool value)
@@ -60,7 +62,16 @@ namespace UnityEngine
 		}
 		public void Play(string stateName)
 		{
-			state=stateName;
+			next=stateName;
+		}
+		/// <summary>Evaluates the Animator: a state that was played becomes the current one.</summary>
+		public void Update(float deltaTime)
+		{
+			if(next!=null)
+			{
+				state=next;
+				next=null;
+			}
 		}
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{

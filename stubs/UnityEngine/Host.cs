@@ -1,6 +1,6 @@
 // Stand-in for the host, the Unity player that runs the scene: it keeps the scene's objects, steps
-// frames (Start, Update, then the coroutines that are due), delivers trigger entries and gives
-// Animator states the length of their clips.
+// frames (Start, Update, the coroutines that are due, then the Animators), delivers trigger entries
+// and gives Animator states the length of their clips.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -49,6 +49,10 @@ namespace UnityEngine
 				}
 			}
 			coroutines.RemoveAll(c=>c.stopped);
+			foreach(Animator animator in Live<Animator>())
+			{
+				animator.Update(deltaTime);
+			}
 		}
 		/// <summary>Steps frames of deltaTime seconds until the given seconds have passed.</summary>
 		public static void Run(float seconds,float deltaTime=0.02f)
@@ -118,9 +122,10 @@ namespace UnityEngine
 			Resume(coroutine);
 			return coroutine;
 		}
+		/// <summary>Stops the owner's coroutine started with routine, or all of them for null.</summary>
 		internal static void StopCoroutine(MonoBehaviour owner,IEnumerator routine)
 		{
-			foreach(Coroutine coroutine in coroutines.Where(c=>c.owner==owner&&c.routine==routine))
+			foreach(Coroutine coroutine in coroutines.Where(c=>c.owner==owner&&(routine==null||c.routine==routine)))
 			{
 				coroutine.stopped=true;
 			}
@@ -169,7 +174,7 @@ namespace UnityEngine
 			for(Type type=target.GetType();type!=null;type=type.BaseType)
 			{
 				MethodInfo method=type.GetMethod(message,BindingFlags.Instance|BindingFlags.Public|BindingFlags.NonPublic|BindingFlags.DeclaredOnly);
-				if(method!=null)
+				if(method!=null&&method.GetParameters().Length==args.Length)
 				{
 					try
 					{

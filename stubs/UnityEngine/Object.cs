@@ -123,6 +123,10 @@ namespace UnityEngine
 		{
 			Host.StopCoroutine(this,routine);
 		}
+		public void StopAllCoroutines()
+		{
+			Host.StopCoroutine(this,null);
+		}
 		public void StopCoroutine(Coroutine routine)
 		{
 			if(routine!=null)
