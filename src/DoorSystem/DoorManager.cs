@@ -106,7 +106,7 @@ namespace DoorSystem
 			
 		}
 		/// <summary>
-		/// Insidious trigger method to pull player towards inside of door.
+		/// Outside trigger method to pull player towards inside of door.
 		/// </summary>
 		public void PullOutSideTriggerEnter(GameObject player)
 		{

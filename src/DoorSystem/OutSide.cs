@@ -4,7 +4,7 @@ using DoorSystem;
 namespace DoorSystem
 {
 public class OutSide : MonoBehaviour {
-	//Paramater President of Trigger Events of this Door.
+	//Receiver of the Trigger Events of this Door.
 	private DoorManager doorManager;
 	// Use this for initialization
 	void Start () {

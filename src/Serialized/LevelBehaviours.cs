@@ -692,11 +692,11 @@ namespace Serialized
                 // hand targets come from child 0 (left) and child 1 (right) of its in-hand item 0.
                 if (Item.name.Equals("bottle"))
                 {
-                    GameObject item5 = m_Baby.GetComponent<AIController>().m_InHandItems[0];
-                    item5.SetActive(true);
+                    GameObject inHandItem = m_Baby.GetComponent<AIController>().m_InHandItems[0];
+                    inHandItem.SetActive(true);
                     m_Baby.GetComponent<UseIK>().enabled = true;
-                    m_Baby.GetComponent<UseIK>().m_LeftHPosition = item5.transform.GetChild(0).transform;
-                    m_Baby.GetComponent<UseIK>().m_RightHPosition = item5.transform.GetChild(1).transform;
+                    m_Baby.GetComponent<UseIK>().m_LeftHPosition = inHandItem.transform.GetChild(0).transform;
+                    m_Baby.GetComponent<UseIK>().m_RightHPosition = inHandItem.transform.GetChild(1).transform;
                     m_Baby.GetComponent<UseIK>().StartIK();
                     PlayCoroutine(AddDelay(2));
                 }
